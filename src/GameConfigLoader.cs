@@ -67,6 +67,7 @@ public class GameConfigLoader : MonoBehaviour
 	static string url = "https://config.example/adsconfig/com.example.adventure.json";
 	public void LoadConfig (Action<GameConfig> onConfigLoaded)
 	{
+		StartCoroutine (ELoadConfig (onConfigLoaded));
 		// Defaults to true when unset and is cleared only while the network is available.
 		if (PrefManager.GetBool (PrefKey.TodayFirstSetConfig, true)) {
 			if (BPNetworkUtils.IsNetworkAvailable) {

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Utils;
+using BPUtils;
 
 public class RateManager : BaseUIManager
 {
@@ -82,7 +82,7 @@ public class RateManager : BaseUIManager
             }
             else
             {
-                SendMailPopup popup = Utils.Utils.FindOrLoadResource<SendMailPopup>("SendMailPopup");
+                SendMailPopup popup = Utils.FindOrLoadResource<SendMailPopup>("SendMailPopup");
                 popup.RegisterTweenForButtonFinish((name) =>
                 {
                     DispatchTweenForButtonFinishEvent(ButtonName.RateNow);

@@ -1,6 +1,5 @@
 using MyAdPlugin;
 using UnityEngine;
-using Utils;
 
 public class SaveManager : BaseUIManager
 {

@@ -1,0 +1,10 @@
+public enum ButtonName
+{
+	Yes,
+	No,
+	LoginFB,
+	Invite,
+	WatchVideo,
+	RateNow,
+	RateLater
+}

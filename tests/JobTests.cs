@@ -337,7 +337,7 @@ public class JobTests
 
 	string Ads()
 	{
-		return string.Concat(log.ToString().Split('\n').Where(l => l.StartsWith("Video ad") || l.StartsWith("Interstitial ad")).Select(l => l[0]));
+		return string.Concat(log.ToString().Split('\n').Where(l => l.StartsWith("Video ad ") || l.StartsWith("Interstitial ad ")).Select(l => l[0]));
 	}
 
 	[Fact]

@@ -273,7 +273,7 @@ public class GameManager : MonoBehaviour
 		BPFacebook.Instance.InviteFriend((action, state, message) =>{
 			if(state == TaskState.Cancel || state == TaskState.Error)
 			{
-				ShowGameOver ();
+				Utils.ShowGameOver ();
 				ProcessEndgameAd();
 				return;
 			}
@@ -371,14 +371,15 @@ public class GameManager : MonoBehaviour
 				{
 					MyAdPlugin.InterAdManager.Instance.ShowInterAd (null);
 				}								
-				GoogleAnalyticManager.Instance.ReportEvent(EventCategory.WatchVideo, string.Format("ShowVideoSuccess", PrefManager.GetCurrentLevel()));
+				else GoogleAnalyticManager.Instance.ReportEvent(EventCategory.WatchVideo, string.Format("ShowVideoSuccess{0}", PrefManager.GetCurrentLevel()));
 			}, false);
 		} else {
 			MyAdPlugin.InterAdManager.Instance.ShowInterAd ((adNetwork, sucess) => {
 				if(!sucess)
 				{
 					MyAdPlugin.VideoAdManager.Instance.ShowVideo ((adNetwork2, result) => {
-						GoogleAnalyticManager.Instance.ReportEvent(EventCategory.WatchVideo, string.Format("ShowVideoSuccess", PrefManager.GetCurrentLevel()));
+						if(result != MyAdPlugin.UserVideoAction.FAIL)
+							GoogleAnalyticManager.Instance.ReportEvent(EventCategory.WatchVideo, string.Format("ShowVideoSuccess{0}", PrefManager.GetCurrentLevel()));
 					}, false);
 				}
 			});

@@ -8,6 +8,7 @@ public class RateManager : BaseUIManager
     private long minDayToPrompInMilisecond;
     private long minDayUntilNextPrompInMilisecond;
     private bool configed = false;
+    private string packageName;
     public StarManager startManager;
 
     public RateManager ConfigRate(float minDayToPrompRate, float minDayUntilNextPromp, string packageName, string content)
@@ -22,10 +23,9 @@ public class RateManager : BaseUIManager
                 rateContent.text = content;
                 
             }
-            // The float is cast to long before the multiply, so fractional days are dropped: 2.7
-            // becomes 2 days.
-            minDayToPrompInMilisecond = (long)minDayToPrompRate * DateUtils.DayInMiliSeconds;
-            minDayUntilNextPrompInMilisecond = (long) minDayUntilNextPromp*DateUtils.DayInMiliSeconds;
+            this.packageName = packageName;
+            minDayToPrompInMilisecond = (long)(minDayToPrompRate * DateUtils.DayInMiliSeconds);
+            minDayUntilNextPrompInMilisecond = (long) (minDayUntilNextPromp*DateUtils.DayInMiliSeconds);
         }
         
         return this;
@@ -33,7 +33,7 @@ public class RateManager : BaseUIManager
 
     public override void Show(Action callbackWhenFinish)
     {
-        // In both early paths base.Show is never reached, so callbackWhenFinish is not called.
+        // Unconfigured, base.Show is never reached, so callbackWhenFinish is not called.
         if (!configed)
         {
             Debug.LogError("ConfigRate is not configed!");
@@ -46,7 +46,7 @@ public class RateManager : BaseUIManager
         }
         else
         {
-            gameObject.SetActive(false);
+            Hide(callbackWhenFinish);
         }
     }
 
@@ -77,7 +77,7 @@ public class RateManager : BaseUIManager
             // instead.
             if (startManager.MaxStar >= 4)
             {
-                Application.OpenURL("market://details?id=com.bridanex.adventure");
+                Application.OpenURL("market://details?id=" + packageName);
                 DispatchTweenForButtonFinishEvent(ButtonName.RateNow);
             }
             else

@@ -453,10 +453,14 @@ public class JobTests
 
 		PlayerPrefs.DeleteAll();
 		Utils.ShowRate(() => goneOn++);
-		Find<RateManager>().OnNoClick();
+		RateManager rate = Find<RateManager>();
+		rate.OnNoClick();
 		PrefManager.SetDate(PrefKey.RateLastShow, DateTime.UtcNow.AddDays(-4));
 		Utils.ShowRate(() => goneOn++);
 		Assert.False(Shown<RateManager>());
+		bool finished = false;
+		rate.Show(() => finished = true);
+		Assert.True(finished);
 	}
 
 	[Fact]

@@ -83,8 +83,8 @@ public class GameManager : MonoBehaviour
 
 		// Spawning and despawning each pooled type once, off-screen at x = -50, readies every pool
 		// before play starts.
-		CoinNumber nb = PoolUtil.Spawn<CoinNumber>("CoinNumber", defaultSpawnPos);
-		nb.SpinUp(0);
+		CoinNumber coinNumber = PoolUtil.Spawn<CoinNumber>("CoinNumber", defaultSpawnPos);
+		coinNumber.SpinUp(0);
 
 		Bonus mushRoom = PoolUtil.Spawn<Bonus>("MushRoom", defaultSpawnPos);
 		BlackBox coinBox = PoolUtil.Spawn<BlackBox>("CoinBox", defaultSpawnPos);
@@ -97,11 +97,11 @@ public class GameManager : MonoBehaviour
 		Bomb bomb = PoolUtil.Spawn<Bomb>("Bomb", defaultSpawnPos);
 		KoopaNormal walkingNoAutoKoopa = PoolUtil.Spawn<KoopaNormal>("KoopaNoAutoMove", defaultSpawnPos);
 		BlackBox mushRoomBox = PoolUtil.Spawn<BlackBox>("MushRoomBox", defaultSpawnPos);
-		ShotItem ms = PoolUtil.Spawn<ShotItem>("ShotItem", defaultSpawnPos);
+		ShotItem shotItem = PoolUtil.Spawn<ShotItem>("ShotItem", defaultSpawnPos);
 		Bonus star = PoolUtil.Spawn<Bonus>("StarBonus", defaultSpawnPos);
 		BlackBox starBox = PoolUtil.Spawn<BlackBox>("StarBox", defaultSpawnPos);
 
-		PoolUtil.Despawn(nb.transform);
+		PoolUtil.Despawn(coinNumber.transform);
 		PoolUtil.Despawn(mushRoom.transform);
 		PoolUtil.Despawn(coinBox.transform);
 		PoolUtil.Despawn(fireball.transform);
@@ -113,7 +113,7 @@ public class GameManager : MonoBehaviour
 		PoolUtil.Despawn(bomb.transform);
 		PoolUtil.Despawn(walkingNoAutoKoopa.transform);
 		PoolUtil.Despawn(mushRoomBox.transform);
-		PoolUtil.Despawn(ms.transform);
+		PoolUtil.Despawn(shotItem.transform);
 		PoolUtil.Despawn(star.transform);
 		PoolUtil.Despawn(starBox.transform);
 
@@ -161,15 +161,15 @@ public class GameManager : MonoBehaviour
 			int coin100 = collectedCoin / 100;
 			PrefManager.SaveCurrentCoin(collectedCoin - (coin100 * 100));
 
-			int score1000 = collectedScore / 10000;
-			PrefManager.SaveCurrentLife(PrefManager.CurrentLife() + score1000 + coin100);
-			PrefManager.SaveCurrentScore(collectedScore - score1000 * 10000);
+			int score10000 = collectedScore / 10000;
+			PrefManager.SaveCurrentLife(PrefManager.CurrentLife() + score10000 + coin100);
+			PrefManager.SaveCurrentScore(collectedScore - score10000 * 10000);
 
 			//Keep state
 			PrefManager.SavePlayerState (player);
 			
 			// The popup receives the totals from before the conversion.
-			Utils.ShowLevelComplete (star, collectedCoin, collectedScore, coin100, score1000);			
+			Utils.ShowLevelComplete (star, collectedCoin, collectedScore, coin100, score10000);			
 		}
 	}
 

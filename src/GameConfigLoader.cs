@@ -12,7 +12,7 @@ public class GameConfigLoader : MonoBehaviour
 	{
 		get
 		{
-			mInstance = FindObjectOfType<GameConfigLoader> ()as GameConfigLoader;
+			mInstance = FindObjectOfType<GameConfigLoader> ();
 			if (mInstance == null) {
 				GameObject go = new GameObject ("[GameConfigLoader]");
 				DontDestroyOnLoad (go);
